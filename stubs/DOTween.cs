@@ -76,7 +76,7 @@ public static class DOTween
     public static Sequence Sequence(object target = null) => Add(new Sequence { target = target });
 
     // Stops the running tweens of the target; complete first sets their end state.
-    public static int Kill(object targetOrId, bool complete = false)
+    public static void Kill(object targetOrId, bool complete = false)
     {
         Tween[] killed = tweens.Where(t => t.target == targetOrId).ToArray();
         foreach (Tween tween in killed)
@@ -84,7 +84,6 @@ public static class DOTween
             if (complete) tween.Goto(tween.duration);
             tweens.Remove(tween);
         }
-        return killed.Length;
     }
 
     internal static T Add<T>(T tween) where T : Tween
@@ -139,7 +138,7 @@ public static class ShortcutExtensions
     public static Tween DOGradientColor(this Material target, Gradient gradient, float duration) =>
         Add(target, duration, _ => t => target.color = gradient.Evaluate(t));
 
-    public static int DOKill(this UnityEngine.Object target, bool complete = false) => DOTween.Kill(target, complete);
+    public static void DOKill(this UnityEngine.Object target, bool complete = false) => DOTween.Kill(target, complete);
 
     public static T SetEase<T>(this T tween, Ease ease) where T : Tween
     {

@@ -80,6 +80,7 @@ public static class Engine
         foreach (Component component in gameObjects.SelectMany(g => g.components.ToArray())) Awaken(component);
     }
 
+    // Runs to the first yield now; then null waits a frame and WaitForSeconds scaled time.
     internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
     {
         Routine routine = new(owner, steps);

@@ -95,10 +95,8 @@ public class Behaviour : Component
 
 public class MonoBehaviour : Behaviour
 {
-    // Runs to the first yield now; then null waits a frame and WaitForSeconds scaled time.
-    public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-
-    public void Invoke(string methodName, float time) => StartCoroutine(InvokeLater(methodName, time));
+    // Runs as a coroutine, on scaled time.
+    public void Invoke(string methodName, float time) => Engine.StartCoroutine(this, InvokeLater(methodName, time));
 
     private IEnumerator InvokeLater(string methodName, float time)
     {

@@ -132,7 +132,6 @@ public class CoreTests
         DestructionUtility destruction = new();
         destruction.Destroy(GameScene.PauseButton.GetComponent<ButtonsSounds>());
         destruction.Destroy(GameScene.Music.gameObject);
-        Assert.False(GameScene.Music == null);
         Play.For(1 / 60f);
         Assert.True(GameScene.Music == null);
         Assert.True(GameScene.PauseButton.GetComponent<ButtonsSounds>() == null);

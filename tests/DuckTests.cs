@@ -94,10 +94,11 @@ public class DuckTests
         octopus.GetComponent<EnemyAI>().Target = Duck;
         Damageable health = octopus.GetComponent<Damageable>();
         Play.For(.5f);
-        Die(octopus.transform.position, new(30, 0), new float[0], new float[] { 7 });
+        GameObject spare = Die(octopus.transform.position, new(30, 0), new float[0], new float[] { 7 });
         Assert.Equal(60 + 7 - .5f, Timer.SecondsRemaining, 1);
         Play.For(.2f);
         Assert.Equal(4, health.Health);
+        Assert.Null(spare.GetComponent<DiceHitbox>());
 
         Die(octopus.transform.position, new(30, 0), new float[] { 3 }, new float[0]);
         Play.For(.2f);
