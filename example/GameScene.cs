@@ -22,10 +22,9 @@ public static class GameScene
     private static AudioClip Clip(string name) => new() { name = name };
     private static TMP_Text Text(string name) => new GameObject(name).AddComponent<TMP_Text>();
 
-    private static Gradient Flash() => new()
-    {
-        colorKeys = new[] { new GradientColorKey(new Color(1, 0, 0), 0), new GradientColorKey(Color.white, 1) }
-    };
+    // A renderer and a flash from red to white on it.
+    private static DamageFlash Flash(GameObject target) => target.AddComponent<DamageFlash>().Set("renderer", target.AddComponent<Renderer>()).Set("duration", .3f)
+        .Set("gradient", new Gradient { colorKeys = new[] { new GradientColorKey(new Color(1, 0, 0), 0), new GradientColorKey(Color.white, 1) } });
 
     public static void Build()
     {
@@ -86,7 +85,7 @@ public static class GameScene
         duck.AddComponent<PlayerController>().Set("rb", duckBody);
         duck.AddComponent<FlipAnimation>().Set("animator", duck.AddComponent<Animator>());
         Dice = duck.AddComponent<PlayerDice>().Set("dicePrefab", DicePrefab).Set("diceDisplay", display);
-        DamageFlash duckFlash = duck.AddComponent<DamageFlash>().Set("renderer", duck.AddComponent<Renderer>()).Set("gradient", Flash()).Set("duration", .3f);
+        DamageFlash duckFlash = Flash(duck);
         DuckHealth = duck.AddComponent<Damageable>().Set("secondsOfInvincibility", 1f)
             .On("OnTakeDamage", timer, "SubtractTime").On("OnTakeDamage", duckFlash, "Flash");
         DuckHealth.MaxHealth = 100;
@@ -116,7 +115,7 @@ public static class GameScene
         enemy.Set("agent", agent);
         OctopusPrefab.AddComponent<Rigidbody2D>();
         OctopusPrefab.AddComponent<CircleCollider2D>().radius = 1;
-        DamageFlash octopusFlash = OctopusPrefab.AddComponent<DamageFlash>().Set("renderer", OctopusPrefab.AddComponent<Renderer>()).Set("gradient", Flash()).Set("duration", .3f);
+        DamageFlash octopusFlash = Flash(OctopusPrefab);
         TMP_Text damageText = Text("Damage");
         damageText.transform.SetParent(OctopusPrefab.transform);
         damageText.transform.localPosition = new(0, 1.5f, 0);

@@ -20,12 +20,12 @@ string line;
 while ((line = Console.ReadLine()) != null)
 {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    if (words.Length < 5 || !words.Take(5).All(w => float.TryParse(w, CultureInfo.InvariantCulture, out _)))
+    float[] numbers = words.Take(5).Select(w => float.TryParse(w, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray();
+    if (numbers.Length < 5 || numbers.Any(float.IsNaN))
     {
         Console.WriteLine("expected: SECONDS H V MOUSE_X MOUSE_Y [throw] [click]");
         continue;
     }
-    float[] numbers = words.Take(5).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
     Input.axes["Horizontal"] = numbers[1];
     Input.axes["Vertical"] = numbers[2];
     Input.mousePosition = new(numbers[3], numbers[4], 0);
