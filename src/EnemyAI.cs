@@ -45,8 +45,9 @@ public class EnemyAI : MonoBehaviour
     {
         ClearCondition.EnemyDied();
         // The object lingers 1.2 seconds; removing the agent and body now stops chasing and
-        // physics meanwhile.
+        // physics meanwhile, and Update stops so it no longer uses the removed agent.
         Invoke(nameof(DestroyGameObject), 1.2f);
+        enabled = false;
         Destroy(GetComponent<NavMeshAgent>());
         Destroy(GetComponent<Rigidbody2D>());
     }
