@@ -59,10 +59,9 @@ namespace UnityEngine.AI
     // Walks straight to its destination at its speed, on scaled time; there is no nav mesh.
     public class NavMeshAgent : Behaviour
     {
-        private Vector3 goal;
         public Vector3 velocity;
-        // As in Unity, a destroyed agent throws when it is used.
-        public Vector3 destination { get => goal; set => goal = destroyed ? throw new ObjectDisposedException(name) : value; }
+        // As in Unity, setting the destination of a destroyed agent throws.
+        public Vector3 destination { get; set => field = destroyed ? throw new ObjectDisposedException(name) : value; }
         public float speed = 3.5f;
         public bool updateRotation = true, updateUpAxis = true;
 
