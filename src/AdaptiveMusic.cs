@@ -21,6 +21,6 @@ public class AdaptiveMusic : MonoBehaviour
     {
         // With 60 seconds left this gives 96s; with 30 left, 126s. Anything over 60 seconds
         // remaining starts earlier than 96.
-        audioSource.time = startOfSongInSeconds + 60f - Timer.SecondsRemaining;
+        audioSource.time = startOfSongInSeconds + Timer.StartingSeconds - Timer.SecondsRemaining;
     }
 }

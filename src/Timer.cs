@@ -7,7 +7,7 @@ public class Timer
     /// <summary>
     /// Static, so it carries over between levels until Reset restores 60.
     /// </summary>
-    private static float totalSeconds = 60f;
+    private static float totalSeconds = StartingSeconds;
     public static float SecondsRemaining
     {
         // Counts from level load; scaled time stops while timeScale is 0, which is how pausing
