@@ -54,10 +54,10 @@ public class HumanRandom<T>
 
         // A first call, a single item, or repeats being allowed draw from the whole array; an
         // empty array has no item to return.
-        if (allowRepeats || lastItem == -1 || items.Length < 2)
+        if (allowRepeats || lastIndex == -1 || items.Length < 2)
         {
             output = UnityEngine.Random.Range(0, items.Length);
-            lastItem = output;
+            lastIndex = output;
             return items[output];
         }
         else
@@ -66,7 +66,7 @@ public class HumanRandom<T>
 
             T temp;
 
-            if (output < lastItem)
+            if (output < lastIndex)
             {
                 temp = items[output];
             }
@@ -76,7 +76,7 @@ public class HumanRandom<T>
                 output++;
             }
 
-            lastItem = output;
+            lastIndex = output;
             return temp;
         }
     }
@@ -84,5 +84,5 @@ public class HumanRandom<T>
     /// <summary>
     /// Set to -1 until the first draw, so the first pick can be any item.
     /// </summary>
-    private int lastItem = -1;
+    private int lastIndex = -1;
 }
